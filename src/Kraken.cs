@@ -292,7 +292,8 @@ public class Kraken : MonoBehaviour
                 if(naveAttaccata!=null && Mathf.Abs(attacked.x-startPosPixel.x)<200)
                 {
                      Debug.Log("DISTANZA= " + Vector3.Distance(attacked, startPosPixel));
-                    controllaSeGestureSpeciale(startPosPixel, endPosPixel);
+                    // The gesture check reads screen points laid on the x-z plane, as it lays the ship.
+                    controllaSeGestureSpeciale(new Vector3(startPosMouse.x, 0, startPosMouse.y), new Vector3(finalPosMouse.x, 0, finalPosMouse.y));
                 }
             }
         }

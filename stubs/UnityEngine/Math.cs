@@ -127,7 +127,7 @@ namespace UnityEngine
 		{
 			double d = radians * 180.0 / Math.PI % 360.0;
 			if (d < 0) d += 360.0;
-			return d >= 359.9999 ? 0f : (float)d;
+			return d >= 359.9999 || d == 0 ? 0f : (float)d;
 		}
 
 		// The rotation that turns +Z to forward with +Y as near to up as it can; a zero forward

@@ -336,7 +336,7 @@ namespace UnityEngine
 			s.AppendLine("scene: " + Application.loadedLevelName + (Time.timeScale == 0 ? " (paused)" : ""));
 			foreach (string item in GUI.drawn) s.AppendLine(item);
 			foreach (TextMesh m in LiveComponents<TextMesh>())
-				if (!string.IsNullOrEmpty(m.text)) s.AppendLine("text " + m.owner.objectName + ": " + m.text);
+				if (!string.IsNullOrEmpty(m.text)) s.AppendLine("text " + m.owner.objectName + ": " + m.text.Replace("\n", " "));
 			foreach (GUIText m in LiveComponents<GUIText>())
 				if (m.enabled) s.AppendLine("guitext " + m.owner.objectName + ": " + m.text);
 			foreach (Camera cam in LiveComponents<Camera>())
