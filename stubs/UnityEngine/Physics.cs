@@ -108,11 +108,17 @@ namespace UnityEngine
 			return new Ray(t.position + t.right * (p.x - Screen.width / 2f) + t.up * (p.y - Screen.height / 2f), t.forward);
 		}
 
-		internal bool WorldToScreenPoint(Vector3 world, out Vector3 screen)
+		// The screen point of a world point; z is its distance along the camera's forward.
+		public Vector3 WorldToScreenPoint(Vector3 world)
 		{
 			Transform t = transform;
 			Vector3 rel = world - t.position;
-			screen = new Vector3(Vector3.Dot(rel, t.right) + Screen.width / 2f, Vector3.Dot(rel, t.up) + Screen.height / 2f, Vector3.Dot(rel, t.forward));
+			return new Vector3(Vector3.Dot(rel, t.right) + Screen.width / 2f, Vector3.Dot(rel, t.up) + Screen.height / 2f, Vector3.Dot(rel, t.forward));
+		}
+
+		internal bool Shows(Vector3 world, out Vector3 screen)
+		{
+			screen = WorldToScreenPoint(world);
 			return screen.z > 0 && screen.x >= 0 && screen.x < Screen.width && screen.y >= 0 && screen.y < Screen.height;
 		}
 	}

@@ -345,7 +345,7 @@ namespace UnityEngine
 				foreach (Collider c in LiveComponents<Collider>())
 				{
 					Vector3 p;
-					if (!c.isTrigger && cam.WorldToScreenPoint(c.transform.position, out p))
+					if (!c.isTrigger && cam.Shows(c.transform.position, out p))
 						s.AppendLine("object " + c.owner.objectName + " [" + c.owner.tagName + "] at " + Math.Round(p.x) + " " + Math.Round(p.y));
 				}
 			}
