@@ -153,4 +153,228 @@ public class Game
 		Assert.Same(kraken, offensive.GetComponent<ShipAI>().CurrentTarget);
 		Assert.InRange(energy - kraken.energiaDisp, 40, 41);
 	}
+
+	static string Text(string name) { return GameObject.Find(name).GetComponent<TextMesh>().text; }
+
+	static void Buttons(params string[] names)
+	{
+		foreach (string name in names) Play.Click(name, "ButtonsCamera");
+	}
+
+	[Fact]
+	public void SwipeAcrossTheAttackedShipStrikesHarder()
+	{
+		Play.Fresh("griglia");
+		Kraken kraken = Play.Selected();
+		kraken.energiaDisp = 20;
+		GUIText label = GameObject.FindGameObjectWithTag("TagSpecialAttack").guiText;
+		Player.Run(14);
+		Assert.False(label.enabled);
+		Player.Run(1.5f);
+		Assert.True(label.enabled);
+		kraken.energiaDisp = 20;
+		Ship ship = Play.Ship<WoodFishingBoat>(kraken.transform.position + new Vector3(100, 1, 0), Play.Away(kraken.transform.position));
+		kraken.navePuntata = ship.gameObject;
+		Play.Frames(1);
+		Vector3 p = Play.ScreenOf(ship.gameObject, Camera.main);
+		Player.Drag(p.x - 100, p.y, p.x + 100, p.y);
+		Assert.True(kraken.controlloSwipe);
+		int life = ship.Life;
+		while (ship.Life == life) Play.Frames(1);
+		Assert.InRange(life - ship.Life, 62, 112);
+		Assert.False(label.enabled);
+		Assert.False(kraken.controlloSwipe);
+	}
+
+	[Fact]
+	public void CreateAddsAKrakenWhileTheLimitAllows()
+	{
+		Play.Fresh("griglia");
+		Kraken kraken = Play.Selected();
+		Player.Run(1.1f);
+		Assert.Null(GameObject.Find("BottoneCreate"));
+		kraken.energiaDisp = 200;
+		Play.Frames(1);
+		Assert.Equal(1, gTheLittleKraken.livelloEspKraken);
+		Player.Run(1.1f);
+		Buttons("BottoneCreate");
+		Play.Frames(1);
+		Assert.Equal(2, gTheLittleKraken.InGameKrakens.Count);
+		GameObject born = gTheLittleKraken.InGameKrakens[1];
+		Assert.Equal("MieiKraken", born.transform.parent.name);
+		Assert.Equal(kraken.transform.position, born.transform.position);
+		Player.Run(1.1f);
+		Assert.Null(GameObject.Find("BottoneCreate"));
+	}
+
+	[Fact]
+	public void HudShowsTheSelectedKrakenTheOthersAndTheSelector()
+	{
+		Play.Fresh("griglia");
+		Kraken first = Play.Selected();
+		BackChain menu = GameObject.Find("ButtonsManager").GetComponent<BackChain>();
+		GameObject second = (GameObject)Object.Instantiate(menu.krakenPrefab, first.transform.position + new Vector3(300, 0, 0), Quaternion.identity);
+		Player.Run(1.1f);
+		GameObject.Find("BarManager").SendMessage("Hodor");
+		Assert.Equal("0", Text("SelectedLevel"));
+		Assert.Equal(first.energiaDisp + "/200", Text("SelectedEnergy"));
+		Assert.Equal("0", Text("MiniBar0Level"));
+		Assert.Null(GameObject.Find("MiniBar1"));
+		Color one = BarManagerVisual.ColorKraken(first.gameObject), two = BarManagerVisual.ColorKraken(second);
+		Assert.NotEqual(one, two);
+		Assert.Equal(new[] { one, two }.Select(c => BarManagerVisual.GetColorId(c)).Select(i => GameObject.Find("BarManager").GetComponent<BarManagerVisual>().colorSpriteVector[i]),
+			new[] { GameObject.Find("SelectedColor"), GameObject.Find("MiniBar0Color") }.Select(g => g.GetComponent<SpriteRenderer>().sprite));
+		Assert.Equal(first.transform.position, GameObject.Find("SelettoreKraken").transform.position);
+		Assert.Equal(278f * first.energiaDisp / 200, GameObject.Find("SelectedBarEnergy").transform.localScale.x, 3);
+	}
+
+	[Fact]
+	public void InGameMenuPausesSavesExitsAndSelectsByColour()
+	{
+		Play.Fresh("griglia");
+		BackChain menu = GameObject.Find("ButtonsManager").GetComponent<BackChain>();
+		Kraken first = Play.Selected();
+		GameObject second = (GameObject)Object.Instantiate(menu.krakenPrefab, first.transform.position + new Vector3(300, 0, 0), Quaternion.identity);
+		Player.Run(1.1f);
+		Buttons("BottoneBack");
+		Assert.Equal(0, Time.timeScale);
+		Buttons("BottoneSER_Resume");
+		Assert.Equal(1, Time.timeScale);
+		Buttons("BottoneBack", "BottoneSER_Save", "BottoneSaveN");
+		Assert.False(PlayerPrefsX.GetBool("SAVED"));
+		Buttons("BottoneBack", "BottoneSER_Save", "BottoneSaveY");
+		Assert.True(PlayerPrefsX.GetBool("SAVED"));
+		Assert.Equal(1, Time.timeScale);
+		Buttons("BottoneMinimapS");
+		Assert.True(menu.Minimappa.activeInHierarchy);
+		Buttons("BottoneMinimapH");
+		Assert.False(menu.Minimappa.activeInHierarchy);
+		Assert.Equal(BackChainColour(menu, second), Text("BottoneKrak1"));
+		Buttons("BottoneKrak1");
+		Assert.Equal("SelectedKraken", second.tag);
+		Assert.Equal("Kraken", first.tag);
+		Assert.Equal(second.transform.position + new Vector3(0, 400, 0), Camera.main.transform.position);
+		Buttons("BottoneBack", "BottoneSER_Exit", "BottoneExitN");
+		Assert.Equal("griglia", Play.Scene);
+		Buttons("BottoneBack", "BottoneSER_Exit", "BottoneExitY");
+		Assert.Equal("menuColl", Play.Scene);
+		Assert.Equal(1, Time.timeScale);
+	}
+
+	static string BackChainColour(BackChain menu, GameObject kraken)
+	{
+		return GameObject.Find("BarManager").GetComponent<BarManagerVisual>().ColorStringOfKraken(kraken);
+	}
+
+	[Fact]
+	public void PauseStopsTimeAndClicks()
+	{
+		Play.Fresh("griglia");
+		Kraken kraken = Play.Selected();
+		Ship ship = Play.Ship<WoodFishingBoat>(kraken.transform.position + new Vector3(250, 1, 0), Play.Away(kraken.transform.position));
+		Play.Frames(1);
+		Buttons("BottoneBack");
+		int energy = kraken.energiaDisp;
+		float time = Time.time;
+		Vector3 position = ship.transform.position;
+		Player.Run(3);
+		Play.Click(ship.gameObject);
+		Assert.Equal(energy, kraken.energiaDisp);
+		Assert.Equal(time, Time.time);
+		Assert.Equal(position, ship.transform.position);
+		Assert.Null(kraken.navePuntata);
+		Buttons("BottoneSER_Resume");
+		Player.Run(1.1f);
+		Assert.True(kraken.energiaDisp < energy);
+	}
+
+	// Saves through the in-game menu, then loads it in a new session as the Load game button does.
+	[Fact]
+	public void SavedGameIsRebuiltAndPlays()
+	{
+		Play.Fresh("griglia");
+		Kraken kraken = Play.Selected();
+		Player.Run(30);
+		kraken.energiaDisp = 250;
+		Play.Frames(1);
+		int ships = gTheLittleKraken.InGameShips.Count;
+		PlayerPrefsX.SetIntArray("RECORD", new[] { 1, 2, 3, 4, 5, 15, 600 });
+		Buttons("BottoneBack", "BottoneSER_Save", "BottoneSaveY");
+		int[] populations = gTheLittleKraken.InGameHarbours.Select(h => h.Population).OrderBy(p => p).ToArray();
+		Assert.Equal(new[] { 1 }, PlayerPrefsX.GetIntArray("KRAK_LEV"));
+		Assert.Equal(new[] { "SelectedKraken" }, PlayerPrefsX.GetStringArray("KRAK_TAG"));
+		Assert.Equal(gTheLittleKraken.InGameShips.Select(s => s.name), PlayerPrefsX.GetStringArray("SHIP_NAM"));
+		Assert.Equal(new[] { 1, 2, 3, 4, 5, 15, 600 }, PlayerPrefsX.GetIntArray("RECORD"));
+		Assert.InRange(PlayerPrefsX.GetIntArray("SCORE")[6], 30, 31);
+		int energy = kraken.energiaDisp;
+
+		Play.Load("menuColl");
+		Play.Click("BottoneLoadGame", "MenuCamera");
+		Assert.Equal("loadgame", Play.Scene);
+		Play.Frames(2);
+		Kraken loaded = Play.Selected();
+		Assert.Equal(1, loaded.livello);
+		Assert.InRange(loaded.energiaDisp, energy - 3, energy);
+		Assert.Equal(ships, gTheLittleKraken.InGameShips.Count);
+		Assert.Equal(populations, gTheLittleKraken.InGameHarbours.Select(h => h.Population).OrderBy(p => p));
+		Assert.Equal(1, Time.timeScale);
+		GameObject sailing = gTheLittleKraken.InGameShips[0];
+		Vector3 from = sailing.transform.position;
+		Player.Run(10);
+		Assert.True(loaded.energiaDisp < energy - 10);
+		Assert.True(sailing == null || sailing.transform.position != from);
+		Assert.Equal("1 days", Text("ScoreTime"));
+	}
+
+	[Fact]
+	public void ScoresCountSunkShipsAndPlayTime()
+	{
+		Play.Fresh("griglia");
+		Kraken kraken = Play.Selected();
+		GameObject scores = GameObject.FindGameObjectWithTag("Scores");
+		foreach (Ship ship in new Ship[] { Play.Ship<WoodFishingBoat>(Vector3.zero, Vector3.one), Play.Ship<Gallion>(Vector3.zero, Vector3.one), Play.Ship<Gallion>(Vector3.zero, Vector3.one) })
+			scores.SendMessage("IncrementCounterOfBoat", ship.gameObject);
+		Player.Run(89);
+		kraken.energiaDisp = 0;
+		Play.Frames(1);
+		Player.Run(4.1f);
+		Assert.Equal("scores", Play.Scene);
+		Play.Click("BottoneSwitch", "ScoresCamera");
+		Assert.Equal("3", Text("ScoreTotal"));
+		Assert.Equal("1", Text("ScoreFishing"));
+		Assert.Equal("2", Text("ScoreGallion"));
+		Assert.Equal("3 days", Text("ScoreTime"));
+	}
+
+	[Fact]
+	public void ShipPoolKeepsFifteenShipsOfEachType()
+	{
+		Play.Fresh("griglia");
+		ShipsPool pool = new ShipsPool();
+		WoodExplorer[] ships = Enumerable.Range(0, 16).Select(i => Play.Ship<WoodExplorer>(Vector3.zero, Vector3.one)).ToArray();
+		foreach (WoodExplorer ship in ships) pool.storeShip(ship.gameObject);
+		Play.Frames(1);
+		Assert.Equal(15, ships.Count(s => s != null));
+		Assert.True(ships[15] == null);
+	}
+
+	[Fact]
+	public void WrecksDeadKrakensAndOldMusicAreCleanedUp()
+	{
+		Play.Fresh("griglia");
+		new GameObject("Sound");
+		new GameObject("Music").AddComponent<BackGroundAudio>();
+		Kraken kraken = Play.Selected();
+		kraken.energiaDisp = 0;
+		GameObject.FindGameObjectWithTag("Scores").SendMessage("IncrementCounterOfBoat", Play.Ship<Vessel>(Vector3.zero, Vector3.one).gameObject);
+		Play.Frames(2);
+		Assert.Null(GameObject.Find("Sound"));
+		Assert.NotNull(GameObject.Find("Relitto(Clone)"));
+		Assert.NotNull(GameObject.Find("KilledKraken(Clone)"));
+		Player.Run(3.8f);
+		Assert.NotNull(GameObject.Find("Relitto(Clone)"));
+		Player.Run(0.2f);
+		Assert.Null(GameObject.Find("Relitto(Clone)"));
+		Assert.Null(GameObject.Find("KilledKraken(Clone)"));
+	}
 }
