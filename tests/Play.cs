@@ -15,8 +15,8 @@ static class Play
 		Load(scene);
 	}
 
-	// Loads a scene keeping what is saved, and runs its first frame.
-	public static void Load(string scene)
+	// Loads a scene keeping what is saved, and runs its first frames.
+	public static void Load(string scene, int frames = 1)
 	{
 		Scenes.Register();
 		PlayerPrefs.path = prefs;
@@ -28,7 +28,7 @@ static class Play
 		gTheLittleKraken.ResumeGame();
 		Player.quitting = false;
 		Player.Load(scene);
-		Player.Frame();
+		Frames(frames);
 	}
 
 	public static string Scene { get { return Application.loadedLevelName; } }
