@@ -59,8 +59,6 @@ namespace UnityEngine
 		[NonSerialized] internal bool isPrefab;
 		[NonSerialized] internal string tagName = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			objectName = name;
