@@ -377,4 +377,20 @@ public class Game
 		Assert.Null(GameObject.Find("Relitto(Clone)"));
 		Assert.Null(GameObject.Find("KilledKraken(Clone)"));
 	}
+
+	// A game lost before leaves destroyed ships behind; the next game still saves its own.
+	[Fact]
+	public void GameAfterALostOneSavesItsShipsAndHarbours()
+	{
+		Play.Fresh("griglia");
+		Player.Run(20);
+		Play.Selected().energiaDisp = 0;
+		Player.Run(5);
+		Assert.Equal("scores", Play.Scene);
+		Player.Load("griglia");
+		Player.Run(20);
+		Buttons("BottoneBack", "BottoneSER_Save", "BottoneSaveY");
+		Assert.True(PlayerPrefsX.GetBool("SAVED_HARBS"));
+		Assert.Equal(gTheLittleKraken.InGameShips.Count, PlayerPrefsX.GetStringArray("SHIP_NAM").Length);
+	}
 }
