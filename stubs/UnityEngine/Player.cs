@@ -20,6 +20,7 @@ namespace UnityEngine
 		static readonly List<Repeating> invokes = new List<Repeating>();
 		static readonly List<Routine> routines = new List<Routine>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
 		static bool building;
 		static int frame;
 		static object pendingLevel;
@@ -76,9 +77,11 @@ namespace UnityEngine
 
 		internal static Type FindType(string name)
 		{
+			Type found;
+			if (types.TryGetValue(name, out found)) return found;
 			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
 				foreach (Type t in a.GetTypes())
-					if (t.Name == name && typeof(Component).IsAssignableFrom(t)) return t;
+					if (t.Name == name && typeof(Component).IsAssignableFrom(t)) return types[name] = t;
 			throw new ArgumentException("No component type named " + name);
 		}
 
