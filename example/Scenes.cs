@@ -97,12 +97,19 @@ public static class Scenes
 		Add<loadingNextScener>(Obj("Intro"));
 	}
 
+	// A menu screen's script with its click sound, and the camera it reads clicks through.
+	static T MenuScreen<T>(string name, string cameraName, out Camera camera) where T : MonoBehaviour
+	{
+		camera = TopCamera(cameraName, 0, 0);
+		GameObject g = Obj(name);
+		Add<AudioSource>(g);
+		return Add<T>(g);
+	}
+
 	static void Menu()
 	{
-		Camera camera = TopCamera("MenuCamera", 0, 0);
-		GameObject menu = Obj("MenuCliccabile");
-		Add<MenuCliccabile>(menu).camera = camera;
-		Add<AudioSource>(menu);
+		Camera camera;
+		MenuScreen<MenuCliccabile>("MenuCliccabile", "MenuCamera", out camera).camera = camera;
 		string[] names = { "BottoneNewGame", "BottoneLoadGame", "BottoneHighScores", "BottoneCredits", "BottoneInstructions", "BottoneExitGame" };
 		for (int i = 0; i < names.Length; i++) Button(names[i], camera, 512, 600 - 80 * i);
 		Add<AtlasProvaManager>(Obj("AtlasProvaManager")).gigaTexture = new Texture2D(2048, 2048);
@@ -119,10 +126,8 @@ public static class Scenes
 
 	static void ScoresScene()
 	{
-		Camera camera = TopCamera("ScoresCamera", 0, 0);
-		GameObject back = Obj("BackScores");
-		BackScores script = Add<BackScores>(back);
-		Add<AudioSource>(back);
+		Camera camera;
+		BackScores script = MenuScreen<BackScores>("BackScores", "ScoresCamera", out camera);
 		script.camera = camera;
 		script.scores = Obj("ScoresPanel");
 		script.records = Obj("RecordsPanel");
@@ -137,19 +142,15 @@ public static class Scenes
 
 	static void Credits()
 	{
-		Camera camera = TopCamera("CreditsCamera", 0, 0);
-		GameObject back = Obj("Back");
-		Add<Back>(back).camera = camera;
-		Add<AudioSource>(back);
+		Camera camera;
+		MenuScreen<Back>("Back", "CreditsCamera", out camera).camera = camera;
 		Button("BottoneBack", camera, 60, 720);
 	}
 
 	static void Instructions()
 	{
-		Camera camera = TopCamera("InstructionsCamera", 0, 0);
-		GameObject back = Obj("BackInstructions");
-		BackInstructions script = Add<BackInstructions>(back);
-		Add<AudioSource>(back);
+		Camera camera;
+		BackInstructions script = MenuScreen<BackInstructions>("BackInstructions", "InstructionsCamera", out camera);
 		script.camera = camera;
 		script.pagesVector = new GameObject[7];
 		for (int i = 0; i < 7; i++) script.pagesVector[i] = TextObj("Page" + i, "Instructions, page " + (i + 1) + " of 7", null);
