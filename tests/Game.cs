@@ -249,7 +249,7 @@ public class Game
 		Assert.True(menu.Minimappa.activeInHierarchy);
 		Buttons("BottoneMinimapH");
 		Assert.False(menu.Minimappa.activeInHierarchy);
-		Assert.Equal(BackChainColour(menu, second), Text("BottoneKrak1"));
+		Assert.Equal(ColourOf(second), Text("BottoneKrak1"));
 		Buttons("BottoneKrak1");
 		Assert.Equal("SelectedKraken", second.tag);
 		Assert.Equal("Kraken", first.tag);
@@ -261,7 +261,7 @@ public class Game
 		Assert.Equal(1, Time.timeScale);
 	}
 
-	static string BackChainColour(BackChain menu, GameObject kraken)
+	static string ColourOf(GameObject kraken)
 	{
 		return GameObject.Find("BarManager").GetComponent<BarManagerVisual>().ColorStringOfKraken(kraken);
 	}

@@ -138,10 +138,7 @@ namespace UnityEngine
 		{
 			Check();
 			if (!activeInHierarchy) return;
-			bool received = false;
-			foreach (Component c in components.ToArray())
-				if (c is MonoBehaviour && !c.destroyed) received |= Player.Call(c, method, value);
-			if (!received) Debug.Log("SendMessage " + method + " has no receiver on " + objectName);
+			if (!Player.Deliver(this, method, value)) Debug.Log("SendMessage " + method + " has no receiver on " + objectName);
 		}
 
 		public bool CompareTag(string t) { return tag == t; }

@@ -85,8 +85,8 @@ namespace UnityEngine
 
 		static void Send(Tuple<Collider, Collider> p, string message)
 		{
-			foreach (Component c in p.Item1.owner.components.ToArray()) if (c is MonoBehaviour && !c.destroyed) Player.Call(c, message, p.Item2);
-			foreach (Component c in p.Item2.owner.components.ToArray()) if (c is MonoBehaviour && !c.destroyed) Player.Call(c, message, p.Item1);
+			Player.Deliver(p.Item1.owner, message, p.Item2);
+			Player.Deliver(p.Item2.owner, message, p.Item1);
 		}
 	}
 

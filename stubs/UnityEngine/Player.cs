@@ -131,6 +131,15 @@ namespace UnityEngine
 			return true;
 		}
 
+		// Calls the method on every script of the object; false when none has it.
+		internal static bool Deliver(GameObject g, string method, object argument)
+		{
+			bool received = false;
+			foreach (Component c in g.components.ToArray())
+				if (c is MonoBehaviour && !c.destroyed) received |= Call(c, method, argument);
+			return received;
+		}
+
 		static bool Ready(MonoBehaviour b)
 		{
 			return !b.destroyed && b.awoken && b.enabled && !b.owner.isPrefab && b.owner.activeInHierarchy;
