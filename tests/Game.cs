@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -309,9 +310,14 @@ public class Game
 		int energy = kraken.energiaDisp;
 
 		Play.Load("menuColl");
+		TextWriter console = System.Console.Out;
+		StringWriter log = new StringWriter();
+		System.Console.SetOut(log);
 		Play.Click("BottoneLoadGame", "MenuCamera");
-		Assert.Equal("loadgame", Play.Scene);
 		Play.Frames(2);
+		System.Console.SetOut(console);
+		Assert.Equal("loadgame", Play.Scene);
+		Assert.DoesNotContain("Exception in", log.ToString());
 		Kraken loaded = Play.Selected();
 		Assert.Equal(1, loaded.livello);
 		Assert.InRange(loaded.energiaDisp, energy - 3, energy);

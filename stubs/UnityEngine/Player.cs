@@ -152,8 +152,13 @@ namespace UnityEngine
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
 			MonoBehaviour[] scripts = LiveComponents<MonoBehaviour>().ToArray();
-			foreach (MonoBehaviour b in scripts)
-				if (Ready(b) && !b.started) { b.started = true; Call(b, "Start", null); }
+			// Scripts made by another script's Start start too, before the physics step.
+			for (bool starting = true; starting; )
+			{
+				starting = false;
+				foreach (MonoBehaviour b in LiveComponents<MonoBehaviour>().ToArray())
+					if (Ready(b) && !b.started) { b.started = starting = true; Call(b, "Start", null); }
+			}
 			Physics.Step();
 			foreach (MonoBehaviour b in scripts)
 				if (Ready(b) && b.started) Call(b, "Update", null);
