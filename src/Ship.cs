@@ -97,7 +97,7 @@ public abstract class Ship : MonoBehaviour {
           }
 
           Vector3 eulerOrientationLimitedPrevious = Quaternion.LookRotation(Route).eulerAngles;
-          int currentMultiplierPrevious = (int)eulerOrientationLimitedPrevious.y / 45;
+          int currentMultiplierPrevious = Mathf.RoundToInt(eulerOrientationLimitedPrevious.y / 45);
           int differenceAngle = angleFromVectorToAnother(Route, value);
 
           // The desired heading is always stored. The shown heading moves only one 45-degree step
@@ -304,6 +304,8 @@ public abstract class Ship : MonoBehaviour {
         int difference =(int)(Quaternion.LookRotation(to).eulerAngles.y - Quaternion.LookRotation(from).eulerAngles.y);
         if (difference > 180)
             return difference - 360;
+        else if (difference < -180)
+            return difference + 360;
         else
             return difference;
     }

@@ -29,6 +29,7 @@ public class Rules
 	{
 		Assert.Equal(90, Ship.angleFromVectorToAnother(Vector3.forward, Vector3.right));
 		Assert.Equal(-90, Ship.angleFromVectorToAnother(Vector3.forward, new Vector3(-1, 0, 0)));
+		Assert.Equal(20, Ship.angleFromVectorToAnother(Ship.RotateCartesianVector(Vector3.forward, 350), Ship.RotateCartesianVector(Vector3.forward, 10)));
 		Vector3 turned = Ship.RotateCartesianVector(Vector3.forward, 45);
 		Assert.Equal(Mathf.Sqrt(0.5f), turned.x, 4);
 		Assert.Equal(Mathf.Sqrt(0.5f), turned.z, 4);
