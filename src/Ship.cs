@@ -248,7 +248,7 @@ public abstract class Ship : MonoBehaviour {
 
 
         // Ships may go 200 units past the map borders before they are removed. ShipSteeringEngine
-        // uses the same margin.
+        // turns them back from 400 units inside.
         if (nextPosition.x > gTheLittleKraken.mapBordersMax.x + 200)
             DestroyShip();
         if (nextPosition.x < gTheLittleKraken.mapBordersMin.x - 200)

@@ -292,11 +292,11 @@ public class ShipSteeringEngine {
         Vector3 mapBordersMin = gTheLittleKraken.mapBordersMin;
 
         //vettori distanza (x,z,-x,-z)
-        Vector3 diff = mapBordersMax - shipPosition + new Vector3(200, 0, 200);
+        Vector3 diff = mapBordersMax - shipPosition - new Vector3(200, 0, 200);
         Vector3 diffOpp = shipPosition - mapBordersMin - new Vector3(200, 0, 200);
 
-        // Within sightRange of any border, each edge the ship is heading toward within 200 units
-        // adds a push.
+        // Distances are taken to lines 200 units inside the borders, so each edge the ship is
+        // heading toward within 400 units adds a push.
         if (diff.x < sightRange || diff.z < sightRange || diffOpp.x < sightRange || diffOpp.z < sightRange)
         {
             if (diff.x < 200 & thisShip.Route.x > 0)   //ok!
@@ -305,7 +305,7 @@ public class ShipSteeringEngine {
                 // Route.x is positive here, so the division is safe. temp_d scales how far along z
                 // the ship would travel before reaching the edge.
                 float temp_d = diff.x / thisShip.Route.x;
-                new_z = thisShip.Speed * thisShip.Route.z * temp_d;
+                new_z = thisShip.Route.z * temp_d;
 
                 Vector3 mirrorPosition = new Vector3(mapBordersMax.x, 0, shipPosition.z + new_z);
 
@@ -323,7 +323,7 @@ public class ShipSteeringEngine {
                 float new_x;
 
                 float temp_d = diff.z / thisShip.Route.z;
-                new_x = thisShip.Speed * thisShip.Route.x * temp_d;
+                new_x = thisShip.Route.x * temp_d;
 
                 Vector3 mirrorPosition = new Vector3(shipPosition.x + new_x, 0, mapBordersMax.z);
 
@@ -340,7 +340,7 @@ public class ShipSteeringEngine {
 
                 // The -1 makes temp_d positive, since Route.x is negative in this branch.
                 float temp_d = diffOpp.x / thisShip.Route.x * -1;
-                new_z = thisShip.Speed * thisShip.Route.z * temp_d;
+                new_z = thisShip.Route.z * temp_d;
 
                 Vector3 mirrorPosition = new Vector3(mapBordersMin.x, 0, shipPosition.z + new_z);
                 int premult = Ship.angleFromVectorToAnother(thisShip.Route, new Vector3(-1, 0, 0));
@@ -356,7 +356,7 @@ public class ShipSteeringEngine {
 
                 // The -1 makes temp_d positive, since Route.z is negative in this branch.
                 float temp_d = diffOpp.z / thisShip.Route.z * -1;
-                new_x = thisShip.Speed * thisShip.Route.x * temp_d;
+                new_x = thisShip.Route.x * temp_d;
 
                 Vector3 mirrorPosition = new Vector3(shipPosition.x + new_x, 0, mapBordersMin.z);
                 int premult = Ship.angleFromVectorToAnother(thisShip.Route, new Vector3(0, 0, -1));
@@ -368,7 +368,6 @@ public class ShipSteeringEngine {
             mapBordersSteeringForce = mapBordersSteerContribution * mapBorderAvoidance;
 
         }
-        mapBordersSteeringForce = Vector3.zero;
     }
     #endregion
 

@@ -183,7 +183,8 @@ public class Rules
 		Assert.False(vessel.ContinueAttack());
 	}
 
-	// Defensive ships steer away from a kraken in sight; offensive ones toward their target.
+	// Defensive ships steer away from a kraken in sight; offensive ones toward their target;
+	// a ship heading for a border turns back before it.
 	[Fact]
 	public void SteeringFleesOrSeeksTheKraken()
 	{
@@ -192,6 +193,7 @@ public class Rules
 		Vector3 k = kraken.transform.position;
 		WoodFishingBoat boat = Play.Ship<WoodFishingBoat>(k + new Vector3(-200, 1, 60), k + new Vector3(-200, 0, 2000));
 		Gallion gallion = Play.Ship<Gallion>(k + new Vector3(200, 1, 60), k + new Vector3(200, 0, 2000));
+		WoodFishingBoat leaving = Play.Ship<WoodFishingBoat>(new Vector3(2700, 1, 1300), new Vector3(4000, 0, 2600));
 		Play.Frames(1);
 		gallion.GetComponent<ShipAI>().CurrentTarget = kraken;
 		foreach (Ship ship in new Ship[] { boat, gallion })
@@ -201,5 +203,7 @@ public class Rules
 			float toKraken = Vector3.Dot(force, k - ship.transform.position);
 			Assert.True(ship == boat ? toKraken < 0 : toKraken > 0);
 		}
+		leaving.GetComponent<ShipAI>().IslandsInRange.Clear();
+		Assert.True(new ShipSteeringEngine(leaving.gameObject).calculateNewSteeringForce().x < -0.5f);
 	}
 }
