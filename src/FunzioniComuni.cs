@@ -148,8 +148,8 @@ public static class FunzioniComuni {
 				/* Logica che serve per disporre le isole ai bordi della griglia di gioco*/
     			int righea = i % 4 < 2 ? 1 : griglia.getRighe()/2+3;
   				int riga_b = i % 4 < 2 ? griglia.getRighe()/2-3 : griglia.getRighe()-1;
-    			int colonnea = i % 4 == 0 ? 1 : griglia.getColonne()/2+3;
-  				int colonna_b = i % 4 == 0 ? griglia.getColonne()/2-3 : griglia.getColonne()-1;
+    			int colonnea = i % 2 == 0 ? 1 : griglia.getColonne()/2+3;
+  				int colonna_b = i % 2 == 0 ? griglia.getColonne()/2-3 : griglia.getColonne()-1;
 					
 				int r_casa;
 				int c_casa;

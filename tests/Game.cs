@@ -32,6 +32,7 @@ public class Game
 			Assert.NotEqual(Vector3.zero, harbour.transform.position);
 		}
 		Assert.Equal(gTheLittleKraken.InGameHarbours.Sum(h => h.Population), gTheLittleKraken.TotalPopulation);
+		Assert.Equal(4, gTheLittleKraken.InGameHarbours.Select(h => (h.transform.position.x < 1500, h.transform.position.z < 1300)).Distinct().Count());
 	}
 
 	static GameObject TileUnder(Vector3 p)
