@@ -368,7 +368,6 @@ public class AtlasProvaManager : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Water, Pause and Play are never cut here, so their getters return the blank placeholders;
 	/// Empty is cut twice with the same result.
 	/// </summary>
 	void Start () {
@@ -398,6 +397,9 @@ public class AtlasProvaManager : MonoBehaviour {
 		getKrakensTexture();
 		getLevelUpTexture();
 		getGameOverTexture();
+		getWaterTexture();
+		getPauseTexture();
+		getPlayTexture();
 	}
 	
 	void Update () {

@@ -123,10 +123,12 @@ public class Menus
 		Color[] pixels = new Color[2048 * 2048];
 		pixels[1938 * 2048 + 10] = Color.red;
 		pixels[1608 * 2048 + 1670 + 99 * 2048 + 199] = Color.blue;
+		pixels[1608 * 2048 + 830] = Color.green;
 		atlas.SetPixels(pixels);
 		Play.Frames(1);
 		Assert.Equal(Color.red, AtlasProvaManager.CreditsR().GetPixels(0, 0, 1, 1)[0]);
 		Assert.Equal(Color.blue, AtlasProvaManager.Empty().GetPixels(199, 99, 1, 1)[0]);
+		Assert.Equal(Color.green, AtlasProvaManager.Water().GetPixels(0, 0, 1, 1)[0]);
 		Assert.Same(AtlasProvaManager.Empty(), gTLK_Namespace.GetEmptyStyle().normal.background);
 	}
 }
