@@ -250,7 +250,7 @@ public class Kraken : MonoBehaviour
 
 		// Reaching the level's energy maximum evolves it. At the top level energy is clamped to
 		// the maximum instead.
-		if (livello < KrakenConstant.livelloMax ) 
+		if (livello+1 < KrakenConstant.livelloMax ) 
         {
 			if (energiaDisp >= KrakenConstant.energiaMax[livello]) 
             {   
@@ -521,6 +521,7 @@ public class Kraken : MonoBehaviour
             if ( distanzaTarget > raggiHalfDiag + 10)
             {
                 naveAttaccata = null;
+                isMoving = true;
             }
             else
             {

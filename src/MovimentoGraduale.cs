@@ -52,6 +52,7 @@ public class MovimentoGraduale : MonoBehaviour {
 					this.gameObject.transform.position = new Vector3(this.gameObject.transform.position.x,this.gameObject.transform.position.y,posizioneFinale.z);
 				}
 			} else {
+				this.gameObject.transform.position = posizioneFinale;
 				arrivo();
 			}
 

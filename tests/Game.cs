@@ -113,6 +113,11 @@ public class Game
 		Assert.Equal(1, kraken.livello);
 		Assert.Equal(200, kraken.energiaDisp);
 		Assert.NotNull(GameObject.Find("PopUpLevelUp"));
+		kraken.livello = KrakenConstant.livelloMax - 1;
+		kraken.energiaDisp = 7000;
+		Play.Frames(1);
+		Assert.Equal(6400, kraken.energiaDisp);
+		kraken.livello = 1;
 		kraken.energiaDisp = 0;
 		Play.Frames(1);
 		Assert.Equal(0, kraken.livello);
