@@ -18,9 +18,6 @@ public class TimeManagerScript : MonoBehaviour {
             Debug.Log("TimeManagerScript: Start() refresh list kraken in newgame scene");
             gTheLittleKraken.InGameKrakens.Clear();
         }
-        // The ships of an earlier game went with its scene; the list keeps only those at sea, so
-        // that a save reads no destroyed ship.
-        gTheLittleKraken.InGameShips.RemoveAll(ship => ship == null);
 	}
 
     /// <summary>

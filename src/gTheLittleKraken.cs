@@ -129,6 +129,10 @@ public class gTheLittleKraken : MonoBehaviour {
 			numKrakenPerLiv[i] = 0;
 		}
 		livelloEspKraken = 0;
+		// The lists outlive their scene: the objects that went with the last one are dropped.
+		inGameShips.RemoveAll(ship => ship == null);
+		inGameKrakens.RemoveAll(kraken => kraken == null);
+		inGameTiles.RemoveAll(tile => tile == null);
 		GameObject.FindGameObjectWithTag("TagSpecialAttack").guiText.enabled = false;
 		contaSecAttSpeciale = 0;
 		// Called once per second. It counts up to CONTA_SPECIALE and then keeps checking whether

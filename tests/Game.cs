@@ -401,6 +401,7 @@ public class Game
 		Assert.Equal("scores", Play.Scene);
 		Player.Load("griglia");
 		Player.Run(20);
+		Assert.Equal(32 * 32, gTheLittleKraken.InGameTiles.Count);
 		Buttons("BottoneBack", "BottoneSER_Save", "BottoneSaveY");
 		Assert.True(PlayerPrefsX.GetBool("SAVED_HARBS"));
 		Assert.Equal(gTheLittleKraken.InGameShips.Count, PlayerPrefsX.GetStringArray("SHIP_NAM").Length);
