@@ -64,7 +64,7 @@ public class AtlasProvaManager : MonoBehaviour {
 		return optionsR;}
 	public static Texture2D OptionsL(){
 		return optionsL;}
-	public static Texture2D GameOvers(){
+	public static Texture2D GameOver(){
 		return gameOver;}
 	public static Texture2D LevelUp(){
 		return levelUp;}

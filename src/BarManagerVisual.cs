@@ -98,7 +98,7 @@ public partial class BarManagerVisual : MonoBehaviour
 	/***
 	 * Forza subito l'aggiornamento di tutte le barre.
 	 */ 
-	public void Hodor(){
+	public void UpdateAllBars(){
 		ShowUp();
 	}
 	

@@ -8,14 +8,14 @@ public class KilledKraken : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		AudioSource[] eveg = gameObject.GetComponents<AudioSource>();
+		AudioSource[] arraySounds = gameObject.GetComponents<AudioSource>();
 
 		// Needs at least two AudioSources; the second one plays only when no krakens are left in
 		// game.
 		if(gTheLittleKraken.InGameKrakens.Count == 0)
-			eveg[1].Play();
+			arraySounds[1].Play();
 		else
-			eveg[0].Play();
+			arraySounds[0].Play();
 
 
 		StartCoroutine(WaitMessage(4));

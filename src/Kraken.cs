@@ -90,7 +90,7 @@ public class Kraken : MonoBehaviour
 
         gTheLittleKraken.AddInGameKraken(this.gameObject);
         barManagerObject.SendMessage("Birth",this.gameObject);
-        barManagerObject.SendMessage("Hodor");
+        barManagerObject.SendMessage("UpdateAllBars");
     }
 
     /*
@@ -482,7 +482,7 @@ public class Kraken : MonoBehaviour
 
         // Removal comes before the count check, so the last kraken's death leads to game over.
         gTheLittleKraken.RemoveInGameKraken(this.gameObject);
-        barManagerObject.SendMessage("Hodor");
+        barManagerObject.SendMessage("UpdateAllBars");
 
         if (gTheLittleKraken.InGameKrakens.Count == 0)
         {

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class LoadManagerSmartScript : MonoBehaviour 
 {
-	public const string SAVE_METHOD = "LoadGameStatus";
+	public const string LOAD_METHOD = "LoadGameStatus";
 	public GameObject _TIMEManager;
 	public GameObject prefabV;
 	public GameObject prefabG;

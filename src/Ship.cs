@@ -182,10 +182,10 @@ public abstract class Ship : MonoBehaviour {
 			if(hitInfo.transform.gameObject == this.gameObject)
             {
                 // Clicking this ship points the currently selected kraken at it.
-                GameObject eveg = GameObject.FindGameObjectWithTag("SelectedKraken");
-                if (eveg != null)
+                GameObject selectedKraken = GameObject.FindGameObjectWithTag("SelectedKraken");
+                if (selectedKraken != null)
                 {
-                    eveg.GetComponent<Kraken>().navePuntata = this.gameObject;
+                    selectedKraken.GetComponent<Kraken>().navePuntata = this.gameObject;
                 }
             }
         }
@@ -193,8 +193,8 @@ public abstract class Ship : MonoBehaviour {
     
     public void DestroyShip()
     {
-        List<GameObject> evegArray = FunzioniComuni.getKrakenAttaccanti(this.gameObject);
-        if (evegArray.Count != 0)
+        List<GameObject> attackingKrakens = FunzioniComuni.getKrakenAttaccanti(this.gameObject);
+        if (attackingKrakens.Count != 0)
         {
 
             // Rewards are paid only when the ship was sunk. Krakens are released in every case
@@ -203,9 +203,9 @@ public abstract class Ship : MonoBehaviour {
             {
                 // Integer division; the remainder is lost. For example, 600 shared by 4 krakens
                 // gives 150 each.
-                int earnPerKraken = earnValue / evegArray.Count;
+                int earnPerKraken = earnValue / attackingKrakens.Count;
 
-                foreach (GameObject item in evegArray)
+                foreach (GameObject item in attackingKrakens)
                 {
 
                     Component kr = item.GetComponent("Kraken");
@@ -220,7 +220,7 @@ public abstract class Ship : MonoBehaviour {
                 popUpManagerObject.SendMessage("BoatDestroy", earnPerKraken);
             }
 
-            foreach (GameObject item in evegArray)
+            foreach (GameObject item in attackingKrakens)
             {
 
                 Component kr = item.GetComponent("Kraken");

@@ -222,7 +222,7 @@ public class Game
 		BackChain menu = GameObject.Find("ButtonsManager").GetComponent<BackChain>();
 		GameObject second = (GameObject)Object.Instantiate(menu.krakenPrefab, first.transform.position + new Vector3(300, 0, 0), Quaternion.identity);
 		Player.Run(1.1f);
-		GameObject.Find("BarManager").SendMessage("Hodor");
+		GameObject.Find("BarManager").SendMessage("UpdateAllBars");
 		Assert.Equal("0", Text("SelectedLevel"));
 		Assert.Equal(first.energiaDisp + "/200", Text("SelectedEnergy"));
 		Assert.Equal("0", Text("MiniBar0Level"));
