@@ -128,7 +128,7 @@ public class BackChain : MonoBehaviour {
 		
 		// At most five creature buttons; e.g. 7 creatures fill buttons 0 to 4 and the rest stay
 		// hidden.
-		countKrakens=( gTheLittleKraken.InGameKrakens.Count > 5 ) ? 5 : gTheLittleKraken.InGameKrakens.Count;
+		countKrakens=( gTheLittleKraken.InGameKrakens.Count > NUM_OF_K ) ? NUM_OF_K : gTheLittleKraken.InGameKrakens.Count;
 		
 		for (int i = 0; i< countKrakens; ++i){
 			// Button i is labelled with the colour string of list entry i and reused every frame

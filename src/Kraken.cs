@@ -110,15 +110,15 @@ public class Kraken : MonoBehaviour
             if(direX==0)
             {
                     if(direZ==0){
-                        direction = 4;
+                        direction = SOUTH;
                     }else
                     {
                         if(direZ>0)
                         {
-                            direction = 0;
+                            direction = NORTH;
                         }else
                         {
-                            direction = 4;
+                            direction = SOUTH;
                         }
                     }
             }else
@@ -126,29 +126,29 @@ public class Kraken : MonoBehaviour
                 if(direX>0)
                 {
                     if(direZ==0){
-                        direction = 2;
+                        direction = EAST;
                     }else
                     {
                         if(direZ>0)
                         {
-                            direction = 1;
+                            direction = NE;
                         }else
                         {
-                            direction = 3;
+                            direction = SE;
                         }
                     }
                 }else
                 {
                     if(direZ==0){
-                        direction = 6;
+                        direction = WEST;
                     }else
                     {
                         if(direZ>0)
                         {
-                            direction = 7;
+                            direction = NW;
                         }else
                         {
-                            direction = 5;
+                            direction = SW;
                         }
                     }
                 }

@@ -39,19 +39,19 @@ public class KrakenSpriteManager : MonoBehaviour
             int direX = movGrad.direzionex;
             int direZ = movGrad.direzionez;
 
-            // Same mapping as in Kraken: a zero vector gives south, 4.
+            // Same mapping as in Kraken: a zero vector gives SOUTH.
             if(direX==0)
             {
                     if(direZ==0){
-                        direction = 4;
+                        direction = SOUTH;
                     }else
                     {
                         if(direZ>0)
                         {
-                            direction = 0;
+                            direction = NORTH;
                         }else
                         {
-                            direction = 4;
+                            direction = SOUTH;
                         }
                     }
             }else
@@ -59,29 +59,29 @@ public class KrakenSpriteManager : MonoBehaviour
                 if(direX>0)
                 {
                     if(direZ==0){
-                        direction = 2;
+                        direction = EAST;
                     }else
                     {
                         if(direZ>0)
                         {
-                            direction = 1;
+                            direction = NE;
                         }else
                         {
-                            direction = 3;
+                            direction = SE;
                         }
                     }
                 }else
                 {
                     if(direZ==0){
-                        direction = 6;
+                        direction = WEST;
                     }else
                     {
                         if(direZ>0)
                         {
-                            direction = 7;
+                            direction = NW;
                         }else
                         {
-                            direction = 5;
+                            direction = SW;
                         }
                     }
                 }

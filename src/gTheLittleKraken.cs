@@ -24,7 +24,7 @@ public class gTheLittleKraken : MonoBehaviour {
 	private static int[] ESP_KRAKEN_PER_LIV = {1,2,4,8,16,32};
 	//livello dell'esperienza minimo per avanzare
 	private static int[] SOGLIE_ESP_KRAKEN = {1,2,4,8,16,24,32,48,72,128};
-	public static int[] numKrakenPerLiv = new int[6];
+	public static int[] numKrakenPerLiv = new int[KrakenConstant.livelloMax];
 		
 	
 	public static int PERCENT_MAX = 100;

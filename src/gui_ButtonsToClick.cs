@@ -179,14 +179,14 @@ public class GUI_ButtonsToClick : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Cases 1 and 2 match OPTION_EXIT and OPTION_SAVE; any other value leaves labelText unchanged.
+	/// Any option other than OPTION_EXIT and OPTION_SAVE leaves labelText unchanged.
 	/// </summary>
 	private void SureToDo(int option){
 		switch(option){
-			case 1:
+			case OPTION_EXIT:
 				labelText="Sure To Exit? \n Your not saved progress will be lost";
 				break;
-			case 2:
+			case OPTION_SAVE:
 				labelText="Sure To Save? \n It will delete the previous save";
 				break;
 		}
