@@ -25,7 +25,7 @@ public abstract class ArmedShip : Ship
 
     public bool IsLifeLow()
     {
-    	float healthRemained=(float)life/(float)maxLife;
+    	float healthRemained=(float)life/maxLife;
     	if(healthRemained<lifeThreshold)
     		return true;
     	return false;

@@ -39,8 +39,7 @@ public partial class BarManagerVisual : MonoBehaviour {
 				return count;
 			} else {
 				// il kraken ha gia' il suo numero di creazione assegnatogli
-				int assignedNumber= (int)tableKrakNumCreation[kraken];
-				return assignedNumber;
+				return (int)tableKrakNumCreation[kraken];
 			}
 		}
 		/// <summary>
@@ -51,8 +50,7 @@ public partial class BarManagerVisual : MonoBehaviour {
 			// Se non ce l'ha gia' assegnato, ritorna zero
 			if (tableKrakNumCreation.ContainsKey(kraken)){
 				//Il kraken ha gia' il suo numero di creazione assegnatogli
-				int assignedNumber= (int)tableKrakNumCreation[kraken];
-				return assignedNumber;
+				return (int)tableKrakNumCreation[kraken];
 			} else {
 				// il kraken non ha il suo numero di creazione assegnatogli
 				return 0;
@@ -78,8 +76,7 @@ public partial class BarManagerVisual : MonoBehaviour {
 				return colore;
 			}
 			else {
-				Color colore= (Color)tableKrakColor[kraken];
-				return colore;
+				return (Color)tableKrakColor[kraken];
 			}
 		}
 		

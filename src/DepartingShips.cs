@@ -83,10 +83,9 @@ public class DepartingShips : MonoBehaviour {
     private GameObject GenerateShip()
     {
     	GameObject nShip;
-    	int[] arrayPercentuali=new int[5];
 
     	// prendo le percentuali di spawn per le navi in base al livello dell'espansione del kraken
-    	arrayPercentuali = gTheLittleKraken.getPercentuali(gTheLittleKraken.livelloEspKraken);
+    	int[] arrayPercentuali = gTheLittleKraken.getPercentuali(gTheLittleKraken.livelloEspKraken);
 
     	// Range on ints excludes the upper bound, so randomizer runs from 1 to PERCENT_MAX - 1.
     	int randomizer = Random.Range (1 , gTheLittleKraken.PERCENT_MAX );

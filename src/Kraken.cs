@@ -353,9 +353,9 @@ public class Kraken : MonoBehaviour
 			MovimentoGraduale[] arrayMov = this.gameObject.GetComponents<MovimentoGraduale>();
 			foreach(MovimentoGraduale mv in arrayMov)
 				Destroy(mv);
-			var moving = this.gameObject.AddComponent("MovimentoGraduale");
-			((MovimentoGraduale)moving).posizioneFinale = puntata;
-			((MovimentoGraduale)moving).partenza();
+			MovimentoGraduale moving = (MovimentoGraduale)this.gameObject.AddComponent("MovimentoGraduale");
+			moving.posizioneFinale = puntata;
+			moving.partenza();
     	}
     }
 

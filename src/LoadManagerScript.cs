@@ -169,9 +169,6 @@ public class LoadManagerScript : MonoBehaviour {
 
 	private void LoadKrakens(){
 		GameObject contenitore= GameObject.Find ("MieiKraken");
-		string KEY_KRAKENS_POSITION 			= "KRAK_POS";
-		string KEY_KRAKENS_CURRENT_ENERGY 		= "KRAK_CUR";
-		string KEY_KRAKENS_LEVEL 				= "KRAK_LEV";
 		// The three arrays are read by the same index, so the level and energy arrays must be at
 		// least as long as the positions array.
 		Vector3 [] kraksPosition 			= PlayerPrefsX.GetVector3Array(KEY_KRAKENS_POSITION);
@@ -248,9 +245,6 @@ public class LoadManagerScript : MonoBehaviour {
 		// The positions array sets the count; the name, route, destination and rotation arrays are
 		// read by the same index.
 		int shipLen = shipsPosition.Length;
-		int rotLen = shipsPosition.Length;
-		int routeLen = shipsRoute.Length;
-		int destLen =  shipsDestination.Length;
 		if (shipLen > 0) {
 			for (int i = 0; i < shipLen; i++) {
 				string nameTemp 		= shipsName [i];

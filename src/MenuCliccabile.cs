@@ -72,8 +72,7 @@ public class MenuCliccabile : MonoBehaviour
 	/// </summary>
 	bool CheckLoad()
 	{
-		bool saved = PlayerPrefsX.GetBool("SAVED");
-		return saved;
+		return PlayerPrefsX.GetBool("SAVED");
 	}
 
 

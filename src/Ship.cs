@@ -208,10 +208,10 @@ public abstract class Ship : MonoBehaviour {
                 foreach (GameObject item in attackingKrakens)
                 {
 
-                    Component kr = item.GetComponent("Kraken");
+                    Kraken kr = (Kraken)item.GetComponent("Kraken");
                     if (kr != null)
                     {
-                        ((Kraken)kr).energiaDisp += earnPerKraken;
+                        kr.energiaDisp += earnPerKraken;
                         Debug.Log("Il kraken '" + item.name + "' ha guadagnato " + earnPerKraken + " punti vita");
                     }
                 }
@@ -223,11 +223,11 @@ public abstract class Ship : MonoBehaviour {
             foreach (GameObject item in attackingKrakens)
             {
 
-                Component kr = item.GetComponent("Kraken");
+                Kraken kr = (Kraken)item.GetComponent("Kraken");
                 if (kr != null)
                 {
-                    ((Kraken)kr).navePuntata = null;
-                    ((Kraken)kr).naveAttaccata = null;
+                    kr.navePuntata = null;
+                    kr.naveAttaccata = null;
                 }
             }
 

@@ -230,7 +230,7 @@ public class ShipSteeringEngine {
             // instead of pushing straight away.
             if (Mathf.Abs(angleFrom) <= 20)
                 shipSteerContribution += Ship.RotateCartesianVector((thisShip.transform.position - otherShip.transform.position).normalized,
-                    (int)-30 * (int)Mathf.Sign(angleFrom));
+                    -30 * (int)Mathf.Sign(angleFrom));
             else
                 shipSteerContribution += steerAway(otherShip.transform.position) * 300 / distance;
         }
@@ -259,7 +259,7 @@ public class ShipSteeringEngine {
 
                     // Pushes 45 degrees to the side away from the island, not straight back.
                     Vector3 tempV = Ship.RotateCartesianVector((thisShip.transform.position - island).normalized,
-                        (int)-45 * (int)Mathf.Sign(angleIslandForAvoidance));
+                        -45 * (int)Mathf.Sign(angleIslandForAvoidance));
                     
                     // Falls off as 1/distance; at 250 units the weight is 500/250 = 2.
                     islandAvoidanceSteeringForce += tempV.normalized * 500 / distance;
@@ -315,7 +315,7 @@ public class ShipSteeringEngine {
                 if (premult == 0)
                     premult = 1;
                 mapBordersSteerContribution += Ship.RotateCartesianVector((shipPosition -
-                    mirrorPosition).normalized, (int)-45 * (int)Mathf.Sign(premult));
+                    mirrorPosition).normalized, -45 * (int)Mathf.Sign(premult));
             }
 
             if (diff.z < 200 & thisShip.Route.z > 0) //ok!
@@ -331,7 +331,7 @@ public class ShipSteeringEngine {
                 if (premult == 0)
                     premult = 1;
                 mapBordersSteerContribution += Ship.RotateCartesianVector((shipPosition -
-                    mirrorPosition).normalized, (int)-45 * (int)Mathf.Sign(premult));
+                    mirrorPosition).normalized, -45 * (int)Mathf.Sign(premult));
             }
 
             if (diffOpp.x < 200 & thisShip.Route.x < 0)  //ok!
@@ -347,7 +347,7 @@ public class ShipSteeringEngine {
                 if (premult == 0)
                     premult = 1;
                 mapBordersSteerContribution += Ship.RotateCartesianVector((shipPosition -
-                    mirrorPosition).normalized, (int)-45 * (int)Mathf.Sign(premult));
+                    mirrorPosition).normalized, -45 * (int)Mathf.Sign(premult));
             }
 
             if (diffOpp.z < 200 & thisShip.Route.z < 0) //ok!
@@ -363,7 +363,7 @@ public class ShipSteeringEngine {
                 if (premult == 0)
                     premult = 1;
                 mapBordersSteerContribution += Ship.RotateCartesianVector((shipPosition -
-                    mirrorPosition).normalized, (int)-45 * (int)Mathf.Sign(premult));
+                    mirrorPosition).normalized, -45 * (int)Mathf.Sign(premult));
             }
             mapBordersSteeringForce = mapBordersSteerContribution * mapBorderAvoidance;
 

@@ -79,7 +79,6 @@ public class recordsScript : MonoBehaviour
         if (gameTime > 9999999.0f)
             return "the eternity";
 
-        tmp = "days";
         float rdt = Mathf.Round(gameTime);
         return rdt + " " + tmp;
     }

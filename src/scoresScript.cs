@@ -51,7 +51,7 @@ public class scoresScript : MonoBehaviour {
 	private void IncrementCounterOfBoat(GameObject boat){
 		// Ships are matched by their exact clone name. A renamed object counts as no type but
 		// still gets a wreck.
-		string name=((GameObject)boat).name;
+		string name=boat.name;
 		if (name == Fname){
 			F++;
 		}
@@ -170,7 +170,6 @@ public class scoresScript : MonoBehaviour {
 			return "the eternity";
 		}
 		else{
-			scaleLocal="days" ;
 			float t= Mathf.Round(gametimedays);
 			return t+" "+scaleLocal;
 		}
