@@ -55,10 +55,10 @@ public static class FunzioniComuni {
 		List<GameObject> krakenAttaccanti = new List<GameObject>();
 		
 		foreach (GameObject krakenGameObj in krakens){
-			Component krakenScript = krakenGameObj.GetComponent(tagKraken);
+			Kraken krakenScript = krakenGameObj.GetComponent<Kraken>();
 			
 			if (krakenScript != null){
-				if (nave.Equals(((Kraken)krakenScript).naveAttaccata)){
+				if (nave.Equals(krakenScript.naveAttaccata)){
 					krakenAttaccanti.Add(krakenGameObj);
 				}
 			}

@@ -138,18 +138,17 @@ public class scoresScript : MonoBehaviour {
 	
 	//torna un vettore contenente gli score di ogni categoria
 	private int[] GetVectorScore(){
-		// Slots are filled as F,E,M,V,G,Tot,time by position. The constant names don't describe
-		// the contents, and LoadScores depends on this order.
+		// Slots are filled as F,E,M,V,G,Tot,time by position; LoadScores depends on this order.
 		int[] resVect = new int[NUMBER_VALUES];
 		
-		resVect[TOTALE] = F;
-		resVect[FISH] = E;
-		resVect[EXPL] = M;
-		resVect[MERCH] = V;
-		resVect[VESS] = G;
+		resVect[0] = F;
+		resVect[1] = E;
+		resVect[2] = M;
+		resVect[3] = V;
+		resVect[4] = G;
 		// Tot is recalculated here, so the saved total always equals the sum of the five counters.
 		SetTotalCounter();
-		resVect[GALLION] =Tot;
+		resVect[5] =Tot;
 		resVect[TOTIME] = Mathf.RoundToInt(GameTime);
 		
 		return resVect;
