@@ -28,7 +28,7 @@ public partial class BarManagerVisual : MonoBehaviour
     private static ColorManager paletteStatic;
 
 
-	// Boat bars ( NEW )
+	// Boat bars
 	public GameObject boat_life;
 	
 	private List<GameObject> listOfKrakensToShow;

@@ -299,7 +299,7 @@ public class ShipSteeringEngine {
         // heading toward within 400 units adds a push.
         if (diff.x < sightRange || diff.z < sightRange || diffOpp.x < sightRange || diffOpp.z < sightRange)
         {
-            if (diff.x < 200 & thisShip.Route.x > 0)   //ok!
+            if (diff.x < 200 & thisShip.Route.x > 0)
             {
                 float new_z;
                 // Route.x is positive here, so the division is safe. temp_d scales how far along z
@@ -318,7 +318,7 @@ public class ShipSteeringEngine {
                     mirrorPosition).normalized, -45 * (int)Mathf.Sign(premult));
             }
 
-            if (diff.z < 200 & thisShip.Route.z > 0) //ok!
+            if (diff.z < 200 & thisShip.Route.z > 0)
             {
                 float new_x;
 
@@ -334,7 +334,7 @@ public class ShipSteeringEngine {
                     mirrorPosition).normalized, -45 * (int)Mathf.Sign(premult));
             }
 
-            if (diffOpp.x < 200 & thisShip.Route.x < 0)  //ok!
+            if (diffOpp.x < 200 & thisShip.Route.x < 0)
             {
                 float new_z;
 
@@ -350,7 +350,7 @@ public class ShipSteeringEngine {
                     mirrorPosition).normalized, -45 * (int)Mathf.Sign(premult));
             }
 
-            if (diffOpp.z < 200 & thisShip.Route.z < 0) //ok!
+            if (diffOpp.z < 200 & thisShip.Route.z < 0)
             {
                 float new_x;
 
