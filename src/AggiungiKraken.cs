@@ -26,19 +26,19 @@ public class AggiungiKraken : MonoBehaviour
 		if (Input.GetMouseButtonDown(0))
 		{
 			
-			GameObject Kraken=GameObject.Find ("MieiKraken");
+			GameObject contenitore=GameObject.Find ("MieiKraken");
 			GrigliaEsagonale griglia = FunzioniComuni.getGriglia();
 			// The row and column ranges include the border cells, so a kraken can appear on the
 			// map edge.
 			int randomRiga = UnityEngine.Random.Range(0, griglia.getRighe());
 			int randomColonna = UnityEngine.Random.Range(0, griglia.getColonne());
-			Vector3 posK = new Vector3(griglia.get(randomRiga,randomColonna).x, Kraken.transform.position.y, griglia.get(randomRiga,randomColonna).y);
+			Vector3 posK = new Vector3(griglia.get(randomRiga,randomColonna).x, contenitore.transform.position.y, griglia.get(randomRiga,randomColonna).y);
 			Transform clone = Instantiate(krakenPrefab, posK, Quaternion.identity) as Transform;
 			arraySounds[0].Play();
 				
-			if (clone != null && Kraken != null)
+			if (clone != null && contenitore != null)
 			{
-				clone.transform.parent = Kraken.transform;
+				clone.transform.parent = contenitore.transform;
 				clone.transform.name = "kraken";
 			}
 			// The new kraken counts at level 0 before the expansion level is recalculated.

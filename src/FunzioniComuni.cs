@@ -123,10 +123,10 @@ public static class FunzioniComuni {
 				foreach (GameObject krakenNonSelezionato in krakenlist){
 					// The integer Random.Range excludes its upper bound, so this gives rows
 					// 1..righe-2 and keeps krakens off the outer border.
-					int righe = Random.Range(1, griglia.getRighe()-1);
-					int colonne = Random.Range(1, griglia.getColonne()-1);	
+					int riga = Random.Range(1, griglia.getRighe()-1);
+					int colonna = Random.Range(1, griglia.getColonne()-1);	
 
-					krakenNonSelezionato.transform.position = new Vector3(griglia.get(righe,colonne).x, krakenNonSelezionato.transform.position.y, griglia.get(righe,colonne).y);			
+					krakenNonSelezionato.transform.position = new Vector3(griglia.get(riga,colonna).x, krakenNonSelezionato.transform.position.y, griglia.get(riga,colonna).y);			
 
 				}
 			}
@@ -290,9 +290,9 @@ public static class FunzioniComuni {
 		 */
 		string[] result = rawText.Split('_');
 		if (result.Length == 2){
-			int righe = int.Parse (result[0].Substring(1));
-			int colonne = int.Parse (result[1].Substring(1));
-			return new Vector2(righe,colonne);
+			int riga = int.Parse (result[0].Substring(1));
+			int colonna = int.Parse (result[1].Substring(1));
+			return new Vector2(riga,colonna);
 		}
 		return new Vector2();
 	}

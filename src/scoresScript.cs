@@ -68,8 +68,8 @@ public class scoresScript : MonoBehaviour {
 			G++;
 		}
 		// A wreck is placed for every boat passed in, whether or not its name matched.
-		GameObject post = (GameObject)Instantiate(prefabRelitto, boat.transform.position, Quaternion.identity);
-		post.transform.eulerAngles = new Vector3(90, 0, 0);
+		GameObject relitto = (GameObject)Instantiate(prefabRelitto, boat.transform.position, Quaternion.identity);
+		relitto.transform.eulerAngles = new Vector3(90, 0, 0);
 	}
 	
 	
