@@ -58,13 +58,13 @@ public class recordsScript : MonoBehaviour
 
     void ShowAll()
     {
-        textmeshes[0].text = R_Tot.ToString();
-        textmeshes[1].text = R_F.ToString();
-        textmeshes[2].text = R_E.ToString();
-        textmeshes[3].text = R_M.ToString();
-        textmeshes[4].text = R_V.ToString();
-        textmeshes[5].text = R_G.ToString();
-        textmeshes[6].text = GetTimeScore();
+        textmeshes[TOTALE].text = R_Tot.ToString();
+        textmeshes[FISH].text = R_F.ToString();
+        textmeshes[EXPL].text = R_E.ToString();
+        textmeshes[MERCH].text = R_M.ToString();
+        textmeshes[VESS].text = R_V.ToString();
+        textmeshes[GALLION].text = R_G.ToString();
+        textmeshes[TOTIME].text = GetTimeScore();
     }
 
     /// <summary>
