@@ -14,6 +14,8 @@ public static class FunzioniComuni {
 	public const string tagTile = "Tile";	
 	public const string tagIsola = "Island";
 	public const string tagPorto = "Harbour";
+	// Estrazioni di una cella per porto prima di accettarne una vicina alle isole
+	const int maxEstrazioni = 2000;
 
 	/// <summary>
 	/// Unselected krakens come first and selected ones after. This covers every kraken whatever its
@@ -153,11 +155,12 @@ public static class FunzioniComuni {
 					
 				int r_casa;
 				int c_casa;
-				/* Prosegue fino a quando non trova una posizione valida */
+				int estrazioni = 0;
+				/* Prosegue fino a quando non trova una posizione valida; dopo maxEstrazioni tiene l'ultima estratta */
 				do{
 					r_casa = Random.Range(righea, riga_b);
 					c_casa = Random.Range(colonnea, colonna_b);
-				}while(ciSonoIsoleVicine(new Vector2(r_casa,c_casa)));
+				}while(ciSonoIsoleVicine(new Vector2(r_casa,c_casa)) && ++estrazioni < maxEstrazioni);
 				
 				porto.transform.position = new Vector3(griglia.get(r_casa,c_casa).x, porto.transform.position.y, griglia.get(r_casa,c_casa).y);
 			}	

@@ -32,7 +32,23 @@ public class Game
 			Assert.NotEqual(Vector3.zero, harbour.transform.position);
 		}
 		Assert.Equal(gTheLittleKraken.InGameHarbours.Sum(h => h.Population), gTheLittleKraken.TotalPopulation);
-		Assert.Equal(4, gTheLittleKraken.InGameHarbours.Select(h => (h.transform.position.x < 1500, h.transform.position.z < 1300)).Distinct().Count());
+		Assert.Equal(4, Quadrants());
+	}
+
+	static int Quadrants()
+	{
+		return gTheLittleKraken.InGameHarbours.Select(h => (h.transform.position.x < 1500, h.transform.position.z < 1300)).Distinct().Count();
+	}
+
+	// Seed 202 lays the islands so that every cell of the top-left quadrant is near one: its
+	// harbour still takes a cell of that quadrant, and the map starts.
+	[Fact]
+	public void NewMapStartsWhenAQuadrantHasNoCellAwayFromIslands()
+	{
+		Assert.True(System.Threading.Tasks.Task.Run(() => Play.Fresh("griglia", 202)).Wait(System.TimeSpan.FromSeconds(60)));
+		Assert.True(Enumerable.Range(1, 12).All(r => Enumerable.Range(1, 12).All(c => FunzioniComuni.ciSonoIsoleVicine(new Vector2(r, c)))));
+		Assert.Equal(4, gTheLittleKraken.InGameHarbours.Count);
+		Assert.Equal(4, Quadrants());
 	}
 
 	static GameObject TileUnder(Vector3 p)

@@ -8,19 +8,19 @@ static class Play
 	static readonly string prefs = Path.Combine(Path.GetTempPath(), "kraken-tests-" + Environment.ProcessId + ".txt");
 
 	// A new session: nothing saved, no game state left from an earlier test.
-	public static void Fresh(string scene)
+	public static void Fresh(string scene, int seed = 3)
 	{
 		PlayerPrefs.path = prefs;
 		PlayerPrefs.DeleteAll();
-		Load(scene);
+		Load(scene, 1, seed);
 	}
 
 	// Loads a scene keeping what is saved, and runs its first frames.
-	public static void Load(string scene, int frames = 1)
+	public static void Load(string scene, int frames = 1, int seed = 3)
 	{
 		Scenes.Register();
 		PlayerPrefs.path = prefs;
-		UnityEngine.Random.seed = 3;
+		UnityEngine.Random.seed = seed;
 		gTheLittleKraken.InGameKrakens.Clear();
 		gTheLittleKraken.InGameShips.Clear();
 		gTheLittleKraken.InGameHarbours.Clear();
